@@ -84,6 +84,8 @@ public static class Game
 				gameElements = new List<GameObject>();
 	
 				MedusaManager.Initialize();
+				// MembraneCount = 9 sets them only when the count changes; each game takes its level's.
+				SetGameParameters();
 
 				elementsToDestroy = new List<GameObject>();
 				
@@ -181,10 +183,8 @@ public static class Game
 
 				set 
 				{
-							// The check uses the old score, not the new value: once the score
-							// reaches 0 it stays at 0, and a value below zero can still be stored
-							// from a positive score.
-							if (m_score > 0)
+							// A value below zero is stored as 0, so the score never goes below 0.
+							if (value > 0)
 							{
 									m_score = value;
 							}
@@ -333,9 +333,9 @@ public static class Game
 	
 		private static void GeneratePositionOrientation(GameObject _gameObject) 
 		{ 
-				// The integer form of Random.Range leaves out the top value, so only 0, 1 and 2
-				// come up and case 3 never runs.
-				int generationPoint = Random.Range(0, 3);
+				// The integer form of Random.Range leaves out the top value, so 0 to 3 come up,
+				// one for each side.
+				int generationPoint = Random.Range(0, 4);
 				
 				float tmpRange = Random.Range(0.0f, 1.0f);
 				

@@ -110,7 +110,7 @@ public class MainScript : MonoBehaviour
 								break;
 						
 						case LevelEnum.GODLIKE:
-								retVal =  PlayerPrefs.GetInt("GodLikeHighscore", -1);
+								retVal =  PlayerPrefs.GetInt("GodlikeHighscore", -1);
 								break;
 				}
 

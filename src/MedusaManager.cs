@@ -249,6 +249,9 @@ public static class MedusaManager
 		//initialize the medusa
 		medusa = GameObject.Find("Medusa");
 		MedusaLifePoint = 3;
+		// Each game starts in build mode with no friend counted, as its hidden fx show.
+		GameMode = GameModeEnum.BUILD;
+		friendCount = 0;
 		//Hide all medusa fx
 		GameObject.Find("EnergyBallFX1").particleSystem.Stop();	
 		GameObject.Find("EnergyBallFX2A").particleSystem.Stop();
