@@ -159,20 +159,19 @@ namespace UnityEngine
 		{
 			List<Collider> colliders = ActiveObjects().Select(g => g.GetComponent<Collider>()).Where(c => c != null).ToList();
 			List<Collider> elements = colliders.Where(IsElement).ToList();
-			foreach (Collider element in elements)
+			foreach (Collider element in elements.Where(e => !touched.Contains(e)))
 			{
-				foreach (Collider other in colliders)
+				foreach (Collider other in colliders.Except(elements))
 				{
-					if (touched.Contains(element) || elements.Contains(other) || !element.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy)
-						continue;
 					Vector3 between = other.transform.position - element.transform.position;
 					float reach = element.radius + other.radius;
-					if (between.magnitude >= reach)
+					if (!element.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy || between.magnitude >= reach)
 						continue;
 					touched.Add(element);
 					Collision collision = new Collision(other, element.transform.position + between * (element.radius / reach));
 					foreach (MonoBehaviour behaviour in element.gameObject.components.OfType<MonoBehaviour>().ToList())
 						Send(behaviour, "OnCollisionEnter", collision);
+					break;
 				}
 			}
 		}
