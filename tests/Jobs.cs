@@ -207,8 +207,7 @@ public class Jobs : Play
 		Assert.Equal(32, Membranes());
 		Assert.True(Plays("SimpleFlameLateralLeft") && Plays("SimpleFlameLateralRight"));
 		Assert.Null(GameObject.Find("YouWin"));
-		for (int i = 0; i < 1000 && GameObject.Find("YouWin") == null; i++)
-			Frames(1);
+		WaitFor("YouWin");
 		Assert.True(GameObject.Find("Medusa").transform.position.z > 120);
 		Assert.True(GameObject.Find("0").transform.position.z > 120);
 		Assert.Equal("New highscore\n100", Text("NewHighscore"));

@@ -51,6 +51,14 @@ public abstract class Play : IDisposable
 		Frames(1);
 	}
 
+	/// <summary>Runs frames until an active object of that name is found, 20 s at most.</summary>
+	protected static GameObject WaitFor(string name)
+	{
+		for (int i = 0; i < 1000 && GameObject.Find(name) == null; i++)
+			Frames(1);
+		return GameObject.Find(name);
+	}
+
 	protected static string Text(string name)
 	{
 		return GameObject.Find(name).GetComponent<TextMesh>().text;

@@ -32,13 +32,6 @@ public class Rules : Play
 		}
 	}
 
-	static GameObject WaitFor(string name)
-	{
-		for (int i = 0; i < 1000 && GameObject.Find(name) == null; i++)
-			Frames(1);
-		return GameObject.Find(name);
-	}
-
 	[Fact]
 	public void TheScoreNeverGoesBelowZeroAndEachGameStartsAt100()
 	{

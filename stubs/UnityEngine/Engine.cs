@@ -159,9 +159,10 @@ namespace UnityEngine
 		{
 			List<Collider> colliders = ActiveObjects().Select(g => g.GetComponent<Collider>()).Where(c => c != null).ToList();
 			List<Collider> elements = colliders.Where(IsElement).ToList();
+			List<Collider> others = colliders.Except(elements).ToList();
 			foreach (Collider element in elements.Where(e => !touched.Contains(e)))
 			{
-				foreach (Collider other in colliders.Except(elements))
+				foreach (Collider other in others)
 				{
 					Vector3 between = other.transform.position - element.transform.position;
 					float reach = element.radius + other.radius;
