@@ -6,6 +6,10 @@ public static class HowToPlayInstructions
 		private static Texture returnMainMenuTextue;
 
 		private static Rect returnToMainMenu;
+
+		// The frame of the last return, so that the menu's OnGUI in that frame does not take the
+		// same back key press as a quit.
+		public static int quitFrame = -1;
 	
 		public static void Initialize()
 		{
@@ -44,5 +48,6 @@ public static class HowToPlayInstructions
 				GameObject.Find("Level").renderer.enabled = true;
 
 				MainScript.GameState = GameStateEnum.MAIN_MENU;
+				quitFrame = Time.frameCount;
 		}
 }

@@ -193,7 +193,7 @@ public static class MainMenu
                         }
                 }
 
-                if (Input.GetKeyDown(KeyCode.Escape))
+                if (Input.GetKeyDown(KeyCode.Escape) && HowToPlayInstructions.quitFrame != Time.frameCount)
                 {
                         Application.Quit();
                 }

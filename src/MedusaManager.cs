@@ -96,6 +96,9 @@ public static class MedusaManager
 		int index = System.Convert.ToInt32( _name );
 		membranes[index].GetComponent<MembraneManager>().MembraneLifePoint = 3;
 		membranes[index].SetActive(false);
+		// The slot is free again, so a later build can fill it and the win needs all 32.
+		freeIndexes.Add(index);
+		--MembraneCount;
 	}
 	
 	//succession of 0 -> 1 -> 2 then create a new membrane
@@ -159,7 +162,8 @@ public static class MedusaManager
 		GameObject membraneLink = thunderMembrane.transform.FindChild("MembraneLink").gameObject;
 		membraneLink.SetActive(true);
 		membraneLink.GetComponent<LighningRodManager>().CreationTime = Time.time;
-		// Removes by position, not value, so each index is handed out once.
+		// Removes by position, not value, so each index is handed out once until
+		// OnMembraneDestruction gives it back.
 		freeIndexes.RemoveAt(randPos);
 		++MembraneCount;	
 	}

@@ -57,6 +57,7 @@ public class Jobs : Play
 			Assert.All(labels, l => Assert.False(GameObject.Find(l).renderer.enabled));
 			Assert.Contains("texture (0, 0, 960 x 640) HowToPlayBackground", Engine.Gui);
 			Commands.Run(back);
+			Assert.False(Engine.QuitRequested);
 			Assert.All(labels, l => Assert.True(GameObject.Find(l).renderer.enabled));
 			Assert.Equal(7, Engine.Gui.Count);
 		}
@@ -123,6 +124,7 @@ public class Jobs : Play
 		Place("Ennemy", 32, 0);
 		Assert.Null(GameObject.Find("0"));
 		Assert.Equal(8, Membranes());
+		Assert.Equal(8, MedusaManager.MembraneCount);
 		Assert.Equal("3", Text("LifePoints"));
 	}
 

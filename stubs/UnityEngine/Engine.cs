@@ -56,6 +56,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
+			Time.frameCount++;
 
 			Physics();
 			foreach (MonoBehaviour behaviour in Behaviours())
@@ -67,9 +68,12 @@ namespace UnityEngine
 				}
 			}
 			Send("Update");
+			// As in Unity, OnGUI runs more than once a frame: for the input, then to repaint, which Gui keeps.
 			Gui.Clear();
 			Send("OnGUI");
 			GUI.click = null;
+			Gui.Clear();
+			Send("OnGUI");
 			Input.keysDown.Clear();
 
 			foreach (KeyValuePair<GameObject, float> destroy in destroys.ToArray())
