@@ -69,7 +69,6 @@ namespace UnityEngine
 			}
 			Send("Update");
 			// As in Unity, OnGUI runs more than once a frame: for the input, then to repaint, which Gui keeps.
-			Gui.Clear();
 			Send("OnGUI");
 			GUI.click = null;
 			Gui.Clear();
