@@ -21,7 +21,7 @@ public class EnnemyManager : MonoBehaviour {
 							
 							Destroy(explosionEffect, 3.0f);
 
-							((GameObject)explosionEffect).transform.parent = _collision.collider.transform.parent;
+							explosionEffect.transform.parent = _collision.collider.transform.parent;
 					}
 					else if (_collision.collider.name == "Medusa")
 					{

@@ -19,7 +19,7 @@ public class FriendManager : MonoBehaviour {
 			
 			Destroy(explosionEffect, 3.0f);
 			
-			((GameObject)explosionEffect).transform.parent = _collision.collider.transform.parent;
+			explosionEffect.transform.parent = _collision.collider.transform.parent;
 
 			// A friend blocked by a membrane costs one point.
 			Game.Score--;

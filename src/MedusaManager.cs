@@ -286,7 +286,7 @@ public static class MedusaManager
 		medusa.transform.Translate(forward*Time.deltaTime);
 		// Polled each frame until the medusa passes z 120, moving 10 units per second scaled by
 		// deltaTime.
-		return medusa.transform.position.z > 120 ? true : false;
+		return medusa.transform.position.z > 120;
 	}
 	
 	//called when loose

@@ -46,7 +46,7 @@ public static class Transitions {
 	public static void SaveScore(out bool _newLevel, out bool _newHighscore)
 	{
 		int highscore = 0;
-		int currentScore = System.Convert.ToInt32(Game.Score);
+		int currentScore = Game.Score;
 		_newHighscore = false;
 		//get the highscore based on the current level
 		//if current score bigger than the highscore save it
