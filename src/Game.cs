@@ -117,8 +117,6 @@ public static class Game
 				else
 						highscoreText.GetComponent<TextMesh>().text += highscore;
 				
-				MainScript.GetHighscoreForLevel(MainScript.Level).ToString();
-	
 				m_youWin = GameObject.Find("YouWin");
 				// The result objects are found while active and then hidden; the references kept
 				// here are the only way to show them later.
@@ -134,7 +132,6 @@ public static class Game
 				m_newLevelUnlocked.SetActive(false);
 
 				friendCount = 0;
-				LevelEnum GameLevel = MainScript.Level;
 
 				style = Camera.mainCamera.GetComponent<GUIStyles>().easyGuiStyle;
 		}
