@@ -3,7 +3,7 @@ using UnityEngine;
 public static class HowToPlayInstructions 
 {
 		private static Texture howToPlayInstructions;
-		private static Texture returnMainMenuTextue;
+		private static Texture returnMainMenuTexture;
 
 		private static Rect returnToMainMenu;
 
@@ -13,7 +13,7 @@ public static class HowToPlayInstructions
 	
 		public static void Initialize()
 		{
-				// returnMainMenuTextue is never given a value here, so the button is drawn with no
+				// returnMainMenuTexture is never given a value here, so the button is drawn with no
 				// image.
 				howToPlayInstructions = (Texture)Resources.Load("HowToPlayBackground");
 
@@ -32,7 +32,7 @@ public static class HowToPlayInstructions
 				GUI.DrawTexture(new Rect(0.0f,0.0f, Screen.width, Screen.height), howToPlayInstructions);
 			
 				// Escape is checked as well for the Android back key.
-				if (GUI.Button(returnToMainMenu, returnMainMenuTextue, MainMenu.easyGuiStyleRef) || Input.GetKeyDown(KeyCode.Escape))
+				if (GUI.Button(returnToMainMenu, returnMainMenuTexture, MainMenu.easyGuiStyleRef) || Input.GetKeyDown(KeyCode.Escape))
 				{
 						Quit();
 				}
