@@ -37,7 +37,7 @@ public static class Transitions {
 		Rect screenRect = MainMenu.ScreenRect;
 	    // The button sits at 30% across and 80% down ScreenRect and is sized 40% by 12%. A
 	    // 1000x600 rect at the origin gives position 300,480 and size 400x72.
-	    rect = new Rect (screenRect.width * 0.3f + MainMenu.ScreenRect.x, MainMenu.ScreenRect.height * 0.8f + MainMenu.ScreenRect.y, MainMenu.ScreenRect.width * 0.4f, MainMenu.ScreenRect.height * 0.12f);
+	    rect = new Rect (screenRect.width * 0.3f + screenRect.x, screenRect.height * 0.8f + screenRect.y, screenRect.width * 0.4f, screenRect.height * 0.12f);
 		
 		if (GUI.Button (rect, "Return main menu"))
 			Application.LoadLevel("MainMenu");
